@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[RequireComponent(typeof(SpecializerController))]
+public partial class ChangeSize : MonoBehaviour, ISpecializer,
+ISpecializerInitialize, ISpecializerSetNumber {
+	public int[] targets;
+	public int probability;
+	public float size;
+
+	[HideInInspector]
+	public bool isApply = false;
+
+	public void OnReset() {
+		isApply = false;
+	}
+
+	/// <summary>
+	/// Multiplies the current scale rather than setting it, so each call compounds; size 1.5 turns
+	/// a scale of 2 into 3.
+	/// </summary>
+	public void OnInitialize(int index, int max) {
+		var scale = transform.localScale;
+		scale.x *= size;
+		scale.y *= size;
+		scale.z *= size;
+		transform.localScale = scale;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class TapSpecialize : MonoBehaviour {
+	public int target;
+	public int number;
+
+	bool tapEnabled = false;
+	Animator animator;
+
+	// Use this for initialization
+	void Start() {
+		animator = GetComponent<Animator>();
+	}
+
+	// 登録した自Distributionに対して呼ばれるTrigger
+	void Tap() {
+		// The animator is fetched in Start, so Tap must come after Start has run.
+		tapEnabled = true;
+		animator.SetInteger("state", 1);
+	}
+}
