@@ -14,6 +14,10 @@ ISpecializerInitialize, ISpecializerSetNumber {
 		isApply = false;
 	}
 
+	public void OnSetNumber(int number) {
+		isApply = System.Array.IndexOf(targets, number) >= 0 && Random.Range(0, 100) < probability;
+	}
+
 	/// <summary>
 	/// Multiplies the current scale rather than setting it, so each call compounds; size 1.5 turns
 	/// a scale of 2 into 3.

@@ -13,6 +13,14 @@ ISpecializerInitialize, ISpecializerSetNumber, ISpecializerSetPlacement {
 		isApply = false;
 	}
 
+	public void OnSetNumber(int number) {
+		isApply = System.Array.IndexOf(targets, number) >= 0;
+	}
+
+	public void OnSetPlacement(int placement) {
+		isApply = System.Array.IndexOf(targets, placement) >= 0;
+	}
+
 	/// <summary>
 	/// Each dancer takes its own factor from size by index, so size needs at least index + 1
 	/// entries.

@@ -15,6 +15,10 @@ ISpecializerInitialize, ISpecializerSetNumber {
 		isApply = false;
 	}
 
+	public void OnSetNumber(int number) {
+		isApply = System.Array.IndexOf(targets, number) >= 0 && Random.Range(0, 100) < probability;
+	}
+
 	public void OnInitialize(int index, int max) {
 		var scale = transform.localScale;
 		// count is shared by every instance, so only odd-numbered calls across all of them scale;

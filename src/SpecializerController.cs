@@ -117,6 +117,18 @@ public partial class SpecializerController : MonoBehaviour, ISpecializerControll
 
 	static void InitializeNothing(int a, int b) {
 	}
+
+	static void SetNumberNothing(int a) {
+	}
+
+	static void SetAssignmentNothing(int a) {
+	}
+
+	static void SetAnimationNothing(int a) {
+	}
+
+	static void SetPlacementNothing(int a) {
+	}
 }
 
 // 特化演出コントローラー

@@ -107,6 +107,11 @@ public partial class TailBone2 : MonoBehaviour {
 		transform.rotation = Quaternion.FromToRotation(new Vector3(0, 1f, 0), position - original.position);
 	}
 
+	// 回転した静止時の先端オフセット
+	Vector3 Magnitude(Quaternion rotation, float length) {
+		return rotation * new Vector3(0.0f, length, 0.0f);
+	}
+
 	void OnDrawGizmos() {
 		var colors = Gizmos.color;
 		Gizmos.color = Color.yellow;

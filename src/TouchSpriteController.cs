@@ -32,7 +32,7 @@ public class TouchSpriteController : MonoBehaviour {
 			// Lifts the marker 0.01 along the surface normal so it sits just off the hit face.
 			var offset = raycastHit.normal * 0.01f;
 			var trs = transform;
-			trs.localPosition = raycastHit.point + offset;
+			trs.position = raycastHit.point + offset;
 			trs.rotation = raycastHit.transform.rotation;
 			trs.parent = raycastHit.transform;
 

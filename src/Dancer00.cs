@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Dancer00 : MonoBehaviour {
+	public Transform original;
+	public MonoBehaviour handle;
+
+	public MonoBehaviour GetHandle() {
+		return handle;
+	}
+}

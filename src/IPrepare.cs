@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IPrepare {
+	void Prepare(GameObject[] dancers);
+	void Release(GameObject[] dancers);
+}

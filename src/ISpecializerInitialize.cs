@@ -1,0 +1,3 @@
+public interface ISpecializerInitialize {
+	void OnInitialize(int index, int max);
+}

@@ -1,0 +1,3 @@
+public interface ISpecializerSetAnimation {
+	void OnSetAnimation(int index);
+}

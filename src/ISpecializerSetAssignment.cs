@@ -1,0 +1,3 @@
+public interface ISpecializerSetAssignment {
+	void OnSetAssignment(int index);
+}

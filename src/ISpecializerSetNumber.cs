@@ -1,0 +1,3 @@
+public interface ISpecializerSetNumber {
+	void OnSetNumber(int number);
+}

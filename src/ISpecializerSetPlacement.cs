@@ -1,0 +1,3 @@
+public interface ISpecializerSetPlacement {
+	void OnSetPlacement(int placement);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// 特殊演出の基底
+/// </summary>
+public class OverrideAssignedDancer : MonoBehaviour {
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ShowEvent {
+	public float delay;
+	public bool trigger;
+}

@@ -1,0 +1,6 @@
+// Stands in for the VJKit asset's GameObjectPropertyType, which no registry serves.
+public enum GameObjectPropertyType {
+	gameObjectActive,
+	tag,
+	layer
+}
