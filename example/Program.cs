@@ -25,7 +25,7 @@ void Frames(int count) {
 	}
 }
 
-// The touch camera looks down +z; at field of view 90 on 200 x 200 pixels, pixel (100 + 10 x / d, 100 + 10 y / d)
+// The touch camera looks down +z; at field of view 90 on 200 x 200 pixels, pixel (100 + 100 x / d, 100 + 100 y / d)
 // sees the point (x, y) at distance d.
 var camera = Make("TouchCamera", null, 0, 0, -10).AddComponent<Camera>();
 camera.fieldOfView = 90.0f;
@@ -55,36 +55,33 @@ colliders[0].radius = 0.3f;
 colliders[1].radius = colliders[2].radius = 0.2f;
 
 // A bone's first child is its tip, and the Dancer00 under the tip names the rest pose.
-var tail = Make("tail", kumatyan, 0, 0, 0);
-var tailTip = Make("tip", tail, 0, 0.5f, 0);
-Make("rest", tailTip, 0, 0, 0).AddComponent<Dancer00>().original = tailTip.transform;
-var bone = tail.AddComponent<TailBone>();
-bone.child = tailTip.transform;
-bone.colliders = colliders;
-bone.stiffness = 0.4f;
-bone.drag = 0.2f;
+dynamic Bone(string name, Type type) {
+	var go = Make(name, kumatyan, 0, 0, 0);
+	var tip = Make("tip", go, 0, 0.5f, 0);
+	Make("rest", tip, 0, 0, 0).AddComponent<Dancer00>().original = tip.transform;
+	dynamic bone = go.AddComponent(type);
+	(bone.child, bone.colliders, bone.stiffness, bone.drag) = (tip.transform, colliders, 0.4f, 0.2f);
+	return bone;
+}
+
+TailBone bone = Bone("tail", typeof(TailBone));
+var tail = bone.gameObject;
 tail.AddComponent<Animator>();
 tail.AddComponent<Appearance>().parts = appearance.parts;
 var swing = tail.AddComponent<TailSwing>();
-swing.amplitude = 0.1f;
-swing.speedMin = 0.5f;
-swing.speedMax = 1.0f;
+(swing.amplitude, swing.speedMin, swing.speedMax) = (0.1f, 0.5f, 1.0f);
 kumatyan.AddComponent<TailManager>().tailBones = new[] { bone };
 
-var thorns = Make("thorns", kumatyan, 0, 0, 0);
-var thornsTip = Make("tip", thorns, 0, 0.5f, 0);
-Make("rest", thornsTip, 0, 0, 0).AddComponent<Dancer00>().original = thornsTip.transform;
-var bone2 = thorns.AddComponent<TailBone2>();
-bone2.child = thornsTip.transform;
-bone2.colliders = colliders;
-bone2.stiffness = 0.4f;
-bone2.drag = 0.2f;
+TailBone2 bone2 = Bone("thorns", typeof(TailBone2));
+var thorns = bone2.gameObject;
 kumatyan.AddComponent<TailManager2>().tailBones = new[] { bone2 };
 
+// The thorns turn a root with their first weight, and the tail's blend shape follows that root.
+var thornsRoot = Make("thornsRoot", kumatyan, 0, 0, 0).transform;
 var mesh = Make("tailMesh", kumatyan, 0, 0, 0).AddComponent<SkinnedMeshRenderer>();
 var blendShape = mesh.gameObject.AddComponent<TailBlendShape>();
-blendShape.target = tail.transform;
-blendShape.ratio = 10.0f;
+blendShape.target = thornsRoot;
+blendShape.ratio = 4.0f;
 blendShape.meshRenderer = mesh;
 var thornsShape = mesh.gameObject.AddComponent<TailThornsBlendShape>();
 thornsShape.meshRenderer = mesh;
@@ -93,8 +90,8 @@ thornsShape.acceleration = thornsShape.deceleration = 2.0f;
 thornsShape.max = 100.0f;
 thornsShape.intervalMin = 0.5f;
 thornsShape.intervalMax = 1.0f;
-thornsShape.rotationTarget = thorns.transform;
-thornsShape.rotationSpeed = 0.1f;
+thornsShape.rotationTarget = thornsRoot;
+thornsShape.rotationSpeed = 0.2f;
 
 // The dancers
 var dancers = new GameObject[3];
@@ -236,8 +233,12 @@ Frames(1);
 Console.WriteLine($"marker over the floor: {markerRenderer.sharedMaterial.color} at {marker.transform.position}");
 
 Frames(10);
-Console.WriteLine($"tail: {tail.transform.rotation.eulerAngles}, stored {bone.localRotation.x:F3}, blend shape {mesh.GetBlendShapeWeight(0):F1}");
-Console.WriteLine($"thorns: {thorns.transform.localEulerAngles}, weights {mesh.GetBlendShapeWeight(1):F0} {mesh.GetBlendShapeWeight(2):F0} {mesh.GetBlendShapeWeight(3):F0} {mesh.GetBlendShapeWeight(4):F0}, TailThornsWeightX {animator.GetFloat("TailThornsWeightX"):F1}, NegtiveX {animator.GetFloat("TailThornsWeightNegtiveX"):F1}");
+Console.WriteLine($"tails: {tail.transform.rotation.eulerAngles} and {thorns.transform.rotation.eulerAngles}, TailThornsWeightX {animator.GetFloat("TailThornsWeightX"):F1}, NegtiveX {animator.GetFloat("TailThornsWeightNegtiveX"):F1}");
+Console.WriteLine($"thorns root: {thornsRoot.localEulerAngles}, tail blend shape {mesh.GetBlendShapeWeight(0):F1}, thorn weights {mesh.GetBlendShapeWeight(1):F0} {mesh.GetBlendShapeWeight(2):F0} {mesh.GetBlendShapeWeight(3):F0} {mesh.GetBlendShapeWeight(4):F0}");
+// While Kumatyan dances dance05_0 the tail manager keeps the stored rotation, which TailSwing swings.
+animator.Play("dance05_0");
+Frames(2);
+Console.WriteLine($"tail swing: stored rotation x {bone.localRotation.x:F3}");
 Console.WriteLine($"bounds: A {testBounds.boundsA}, B {testBounds.boundsB}");
 animator.SetBool("isPlay", false);
 Frames(1);

@@ -100,7 +100,7 @@ public class TailTests : SceneTest {
 		PlayerLoop.Step(0.25f);
 		Assert.Equal(0.1f, bone.localRotation.x, 4);
 		go.GetComponent<Animator>().Play("dance05");
-		PlayerLoop.Step(0.25f);
+		PlayerLoop.Step(0.125f);
 		Assert.Equal(0.1f, bone.localRotation.x, 4);
 	}
 
