@@ -31,7 +31,7 @@ namespace UnityEngine {
 
 		public Component AddComponent(Type type) {
 			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true)) {
-				if (GetComponents<Component>().All(a => !require.type.IsInstanceOfType(a))) {
+				if (!components.Any(require.type.IsInstanceOfType)) {
 					AddComponent(require.type);
 				}
 			}
