@@ -178,7 +178,6 @@ namespace UnityEngine {
 		}
 
 		public Vector3 forward => rotation * Vector3.forward;
-		public int childCount => children.Count;
 
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => children.GetEnumerator();
