@@ -47,7 +47,7 @@ appearance.parts = new[] {
 var show = kumatyan.AddComponent<ShowController>();
 show.showEvents = new[] { new ShowEvent { delay = 1.0f }, new ShowEvent { delay = 0.2f }, new ShowEvent { delay = 5.0f } };
 var colliders = new TailCollider[] {
-	Make("collider", kumatyan, 0.1f, 0.8f, 0).AddComponent<TailCollider>(),
+	Make("collider", kumatyan, 0.1f, 0.6f, 0).AddComponent<TailCollider>(),
 	Make("collider2", kumatyan, -0.5f, 0.8f, 0).AddComponent<TailCollider2>(),
 	Make("collider3", kumatyan, 0, 0.8f, 0.5f).AddComponent<TailCollider3>(),
 };
@@ -170,7 +170,6 @@ foreach (GameObjectPropertyType type in Enum.GetValues(typeof(GameObjectProperty
 	(properties[(int)type].mNormalID, properties[(int)type].mHighlightedID) = (3, 8);
 }
 properties[0].standardValue = 0.5f;
-properties[1].standardValue = 1.0f;
 vj.AddComponent<VJGravityItemModifier>();
 
 foreach (var root in roots) {
@@ -201,6 +200,8 @@ condition.Release(dancers);
 foreach (var modifier in vj.GetComponents<VJBaseModifier>()) {
 	modifier.VJPerformAction(vj, 0.8f);
 }
+// At the full level the tag takes the highlighted one.
+properties[1].VJPerformAction(vj, 1.0f);
 Console.WriteLine($"VJ: clip time {animation["swing"].normalizedTime}, speed {vjAnimator.GetFloat("speed")}, active {vj.activeSelf}, tag {vj.tag}, layer {vj.layer}, gravity item {vj.GetComponent<VJGravityItem>() != null}");
 
 // The editor's gizmo pass

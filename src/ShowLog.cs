@@ -16,6 +16,7 @@ public class ShowLog : TapSpecialize {
 
 	float speed = 0.0f;
 	Quaternion rotation;
+	Vector3 position;
 	bool logActive = false;
 
 	// 内部ワーク
@@ -33,16 +34,19 @@ public class ShowLog : TapSpecialize {
 		delayWork1 = delay1;
 		delayWork2 = delay2;
 		delayWork3 = delay3;
-		// The log's start rotation, restored on every Tap so each run aims from the same pose.
+		// The log's start rotation and position, restored on every Tap so each run starts from the
+		// same pose.
 		rotation = log.transform.rotation;
+		position = log.transform.localPosition;
 	}
 
 	// 登録した自Distributionに対して呼ばれるTrigger
 	void Tap() {
-		// Resets fall speed and rotation so a repeated Tap does not inherit the previous run.
+		// Resets fall speed, rotation and position so a repeated Tap does not inherit the previous run.
 		enabled = true;
 		speed = 0.0f;
 		log.transform.rotation = rotation;
+		log.transform.localPosition = position;
 	}
 
 	void Show(bool show) {
@@ -80,7 +84,7 @@ public class ShowLog : TapSpecialize {
 				// With positive gravity speed turns more negative each frame, so the log
 				// accelerates backward along its own forward axis.
 				speed -= gravity * Time.deltaTime;
-				log.transform.localPosition += log.transform.forward * speed * Time.deltaTime;
+				log.transform.position += log.transform.forward * speed * Time.deltaTime;
 				delayWork1 = 0.0f;
 				animator.SetInteger("state", 1);
 			}

@@ -46,7 +46,7 @@ public partial class TailBone : MonoBehaviour {
 			localRotation = transform.localRotation;
 		}
 
-		var rotation = Quaternion.identity;
+		var rotation = localRotation;
 
 		// Inside this method original is this transform, not the field set in Start.
 		var original = transform;
@@ -56,10 +56,10 @@ public partial class TailBone : MonoBehaviour {
 		var position = original.position + length;
 
 		// 力の影響を与える（重力など）
-		position = Vector3.Lerp(position, child.position + child.position, drag * 0.5f);
+		position = Vector3.Lerp(position, child.position, drag * 0.5f);
 
 		// 復元力
-		position = Vector3.Lerp(position, original.position + original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
+		position = Vector3.Lerp(position, original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
 
 		// 衝突判定
 		var wk = new Func<TailCollider, TailCollider>((a) => { return a; });

@@ -19,6 +19,10 @@ public class TouchSpriteController : MonoBehaviour {
 		this.animator = GetComponent<Animator>();
 	}
 
+	void Start() {
+		this.touchCamera = GameObject.Find("PlatformController").GetComponent<PlatformController>().touchCamera;
+	}
+
 	public void Touch(bool isTouch, bool isTap_, Vector3 position) {
 		this.isTap = isTap_;
 
@@ -44,7 +48,9 @@ public class TouchSpriteController : MonoBehaviour {
 			} else {
 				this.GetComponent<MeshRenderer>().sharedMaterial.color = Color.green;
 				// Falls back to a TouchGameObject on the hit object's parent.
-				touchGameObject = raycastHit.transform.parent.GetComponent<TouchGameObject>();
+				if (raycastHit.transform.parent != null) {
+					touchGameObject = raycastHit.transform.parent.GetComponent<TouchGameObject>();
+				}
 			}
 
 			if (touchGameObject) {
@@ -70,8 +76,7 @@ public class TouchSpriteController : MonoBehaviour {
 			isTap = false;
 		}
 
-		// touchCamera is only assigned in Touch, so Update needs a Touch first. The camera
-		// direction is turned 90 degrees about z, taken into the parent's frame, then flattened to
+		// The camera direction is turned 90 degrees about z, taken into the parent's frame, then flattened to
 		// the horizontal.
 		var wk = Matrix4x4.Rotate(this.touchCamera.transform.rotation * Quaternion.Euler(0.0f, 0.0f, 90.0f) * Quaternion.Inverse(transform.parent.rotation)) * Vector3.up;
 		wk.y = 0.0f;

@@ -13,11 +13,10 @@ public class VJGameObjectModifier : VJBaseModifier {
 			// Are we selecting above or below the threshold?
 			go.SetActive(value > standardValue);
 			break;
-		// Tag and layer choose on standardValue alone, compared exactly with 1.0; value plays no
-		// part.
+		// Tag and layer take the highlighted one only when value is exactly 1.0.
 		case GameObjectPropertyType.tag:
 			// Getting a normalized value?
-			if(standardValue == 1.0f) {
+			if(value == 1.0f) {
 				// Use the Highlighted value
 				go.tag = mHighlightedName;
 			} else {
@@ -27,7 +26,7 @@ public class VJGameObjectModifier : VJBaseModifier {
 			break;
 		case GameObjectPropertyType.layer:
 			// Getting a normalized value?
-			if(standardValue == 1.0f) {
+			if(value == 1.0f) {
 				// Use the Highlighted value
 				go.layer = mHighlightedID;
 			} else {

@@ -38,9 +38,10 @@ public class ShowTests : SceneTest {
 		(showLog.body, showLog.log, showLog.effect) = (Make("body", show), Make("log", show), Make("effect", show));
 		showLog.log.transform.localPosition = new Vector3(0, 1, 0);
 		showLog.targetTransform = Make("target", show).transform;
-		showLog.targetTransform.localPosition = new Vector3(0, 1, 1);
+		showLog.targetTransform.localPosition = new Vector3(0, 1, 4);
 		(showLog.gravity, showLog.delay0, showLog.delay1, showLog.delay2, showLog.delay3) = (-1.0f, 1, 2, 3, 4);
 		showLog.log.SetActive(false);
+		show.transform.localRotation = Quaternion.Euler(0, 90, 0);
 		show.SetActive(true);
 		var animator = show.GetComponent<Animator>();
 		PlayerLoop.Step(1.0f);
@@ -52,16 +53,16 @@ public class ShowTests : SceneTest {
 			Assert.False(showLog.log.activeSelf);
 			PlayerLoop.Step(1.0f);
 			Assert.True(showLog.log.activeSelf);
-			Near(Vector3.forward, showLog.log.transform.forward);
+			Near(show.transform.forward, showLog.log.transform.forward);
+			Near(new Vector3(0, 1, 0), showLog.log.transform.localPosition);
 			PlayerLoop.Step(1.0f);
 			Assert.Equal(1, animator.GetInteger("state"));
-			Assert.True(showLog.log.transform.position.z > 0.5f);
+			Assert.True(showLog.log.transform.localPosition.z > 0.5f);
 			PlayerLoop.Step(1.0f);
 			Assert.Equal(2, animator.GetInteger("state"));
 			PlayerLoop.Step(1.0f);
 			Assert.False(showLog.log.activeSelf);
 			Assert.False(showLog.enabled);
-			showLog.log.transform.localPosition = new Vector3(0, 1, 0);
 		}
 	}
 

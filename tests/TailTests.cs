@@ -4,18 +4,19 @@ using UnityEngine;
 using Xunit;
 
 public class TailTests : SceneTest {
-	// A bone under Kumatyan whose first child is its tip, with the Dancer00 under the tip naming the rest
-	// pose; the collider stands right of the tip.
+	// A bone under Kumatyan, away from the origin, whose first child is its tip, with the Dancer00 under
+	// the tip naming the rest pose; the collider stands right of the tip.
 	static dynamic Bone(GameObject kumatyan, Type boneType, Type colliderType) {
 		var go = Make("bone", kumatyan);
 		var tip = Make("tip", go);
 		tip.transform.localPosition = new Vector3(0, 0.5f, 0);
 		Make("rest", tip, typeof(Dancer00)).GetComponent<Dancer00>().original = tip.transform;
 		var collider = (TailCollider)Make("collider", kumatyan).AddComponent(colliderType);
-		collider.transform.localPosition = new Vector3(0.1f, 0.8f, 0);
+		collider.transform.localPosition = new Vector3(0.1f, 0.6f, 0);
 		collider.radius = 0.3f;
 		dynamic bone = go.AddComponent(boneType);
 		(bone.child, bone.colliders, bone.stiffness, bone.drag) = (tip.transform, new[] { collider }, 0.4f, 0.2f);
+		kumatyan.transform.localPosition = new Vector3(5, 0, 0);
 		return bone;
 	}
 
@@ -41,6 +42,7 @@ public class TailTests : SceneTest {
 		manager.ignorePass = true;
 		PlayerLoop.Step(0.1f);
 		Assert.Equal(stored, bone.localRotation);
+		Assert.True((bone.transform.rotation * Vector3.up).z > 0.001f);
 
 		manager.ignorePass = false;
 		PlayerLoop.Step(0.1f);
@@ -59,6 +61,11 @@ public class TailTests : SceneTest {
 		Assert.True((bone.transform.rotation * Vector3.up).x < -0.001f);
 		Assert.Equal(0.0f, animator.GetFloat("TailThornsWeightX"));
 		Assert.True(animator.GetFloat("TailThornsWeightNegtiveX") < -1.0f);
+
+		bone.localRotation = Quaternion.Euler(30, 0, 0);
+		kumatyan.GetComponent<TailManager2>().ignorePass = true;
+		PlayerLoop.Step(0.1f);
+		Assert.True(animator.GetFloat("TailThornsWeightZ") > 1.0f);
 	}
 
 	[Fact]

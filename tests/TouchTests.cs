@@ -17,13 +17,12 @@ public class TouchTests : SceneTest {
 
 	// The camera at (0, 0, -10) looks down +z over 200 x 200 pixels at field of view 90, so pixel
 	// (120, 100) sees (2, 0, 0). A tappable object stands at the origin, a tappable parent with a plain
-	// collider child at (2, 0, 0), and a large sphere below them is the floor.
+	// collider child at (2, 0, 0), and a large sphere below them, a root of its own, is the floor.
 	public TouchTests() {
 		var camera = Make("Camera", null, typeof(Camera)).GetComponent<Camera>();
 		camera.transform.localPosition = new Vector3(0, 0, -10);
 		(camera.fieldOfView, camera.pixelWidth, camera.pixelHeight) = (90.0f, 200, 200);
-		var stage = Make("Stage", null);
-		var floor = Make("floor", stage, typeof(SphereCollider));
+		var floor = Make("floor", null, typeof(SphereCollider));
 		floor.transform.localPosition = new Vector3(0, -1001, 0);
 		floor.GetComponent<SphereCollider>().radius = 1000.0f;
 		target = Make("target", null, typeof(TouchGameObject), typeof(TapCounter), typeof(SphereCollider)).GetComponent<TapCounter>();
@@ -36,13 +35,20 @@ public class TouchTests : SceneTest {
 		marker.GetComponent<MeshRenderer>().sharedMaterial = new Material();
 		sprite = marker.GetComponent<TouchSpriteController>();
 		(platform.touchCamera, platform.touchSprite) = (camera, sprite);
-		foreach (var root in new[] { camera.gameObject, stage, target.gameObject, parent, platform.gameObject }) {
+		foreach (var root in new[] { camera.gameObject, floor, target.gameObject, parent, platform.gameObject }) {
 			root.SetActive(true);
 		}
 	}
 
 	[Fact]
 	public void MarkerFollowsThePointerAndATapReachesTheObject() {
+		// A frame before the platform's first Touch.
+		var platform = GameObject.Find("PlatformController").GetComponent<PlatformController>();
+		platform.enabled = false;
+		PlayerLoop.Step(0.1f);
+		Assert.Equal(90.0f, marker.transform.localRotation.eulerAngles.y, 3);
+		platform.enabled = true;
+
 		Input.mousePosition = new Vector3(100, 100, 0);
 		Input.mouseHeld[0] = true;
 		PlayerLoop.Step(0.1f);

@@ -89,17 +89,14 @@ public class VJTests : SceneTest {
 		active.VJPerformAction(target, 0.5f);
 		Assert.False(target.activeSelf);
 
-		tag.standardValue = 1.0f;
-		tag.VJPerformAction(target, 0.0f);
-		Assert.Equal("Player", target.tag);
-		tag.standardValue = 0.5f;
 		tag.VJPerformAction(target, 1.0f);
+		Assert.Equal("Player", target.tag);
+		tag.VJPerformAction(target, 0.5f);
 		Assert.Equal("Untagged", target.tag);
 		layer.VJPerformAction(target, 1.0f);
-		Assert.Equal(3, target.layer);
-		layer.standardValue = 1.0f;
-		layer.VJPerformAction(target, 0.0f);
 		Assert.Equal(8, target.layer);
+		layer.VJPerformAction(target, 0.0f);
+		Assert.Equal(3, target.layer);
 	}
 
 	[Fact]
