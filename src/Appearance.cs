@@ -13,7 +13,7 @@ public class Appearance : MonoBehaviour {
 
 	// Shows the item that each part's itemID picks and hides the others.
 	public void SetData() {
-		form.Foreach(parts, a => {
+		System.Array.ForEach(parts, a => {
 			for (int i = 0; i < a.items.Length; ++i) {
 				a.items[i].SetActive(i == a.itemID);
 			}

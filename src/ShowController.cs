@@ -47,7 +47,7 @@ public class ShowController : MonoBehaviour
 		// Sorted by delay each frame; an event's trigger stays true once the running timer passes
 		// its delay.
 		var wk = showEvents.ToList().OrderBy(a => a.delay).ToArray();
-		form.Foreach(wk, element => {
+		System.Array.ForEach(wk, element => {
 			element.trigger = element.delay <= timer;
 		});
 	}

@@ -39,7 +39,7 @@ public partial class SpecializerController : MonoBehaviour, ISpecializerControll
 		// Only components implementing ISpecializer take part; each optional interface adds its
 		// own handler, every one adds OnReset, and handlers run in GetComponents order.
 		var behaviours = GetComponents<MonoBehaviour>();
-		form.Foreach(behaviours, a => {
+		System.Array.ForEach(behaviours, a => {
 			if (a is ISpecializer) {
 				if (a is ISpecializerInitialize) {
 					initializeHandlers += (a as ISpecializerInitialize).OnInitialize;

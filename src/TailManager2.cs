@@ -40,7 +40,7 @@ public class TailManager2 : MonoBehaviour {
 			isPass = true;
 		}
 
-		form.Foreach(tailBones, a => {
+		System.Array.ForEach(tailBones, a => {
 			a.UpdateTail(isPass);
 		});
 	}

@@ -59,7 +59,7 @@ public class VJDanceConditionModifier : VJBaseModifier, IPrepare {
 	public void SetCondition() {
 		// Only the first animator's flag decides whether all of them are cleared.
 		if (animators[0].GetBool("isRandomStart")) {
-			form.Foreach(animators, animator => {
+			System.Array.ForEach(animators, animator => {
 				// 反映タイミングに達したらRandomStartを解除
 				animator.SetBool("isRandomStart", false);
 			});
