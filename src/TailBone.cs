@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Linq;
 
 // http://wiki.unity3d.com/index.php?title=DynamicBoneCollider
@@ -52,7 +51,7 @@ public partial class TailBone : MonoBehaviour {
 		var original = transform;
 		// Unit-length tip offset: the local up axis turned by the local rotation, not scaled by
 		// length.
-		var length = Matrix4x4.TRS(Vector3.zero, transform.localRotation, Vector3.one).MultiplyPoint3x4(new Vector3(0.0f, 1.0f, 0.0f));
+		var length = Matrix4x4.TRS(Vector3.zero, transform.localRotation, Vector3.one).MultiplyPoint3x4(Vector3.up);
 		var position = original.position + length;
 
 		// 力の影響を与える（重力など）
@@ -62,8 +61,7 @@ public partial class TailBone : MonoBehaviour {
 		position = Vector3.Lerp(position, original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
 
 		// 衝突判定
-		var wk = new Func<TailCollider, TailCollider>((a) => { return a; });
-		var query = from collider in colliders.Select(wk)
+		var query = from collider in colliders
 					where collider != null
 					let diff = position - collider.transform.position
 					let sqrMagnitude = diff.sqrMagnitude
@@ -88,7 +86,7 @@ public partial class TailBone : MonoBehaviour {
 
 		transform.localRotation = Quaternion.identity;
 		// Aims the bone's up axis at the final tip position in world space.
-		transform.rotation = Quaternion.FromToRotation(new Vector3(0, 1f, 0), position - original.position);
+		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - original.position);
 	}
 
 	// 回転した静止時の先端オフセット

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Linq;
 
 // http://wiki.unity3d.com/index.php?title=DynamicBoneCollider
@@ -60,8 +59,7 @@ public partial class TailBone2 : MonoBehaviour {
 		position = Vector3.Lerp(position, original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
 
 		// 衝突判定
-		var wk = new Func<TailCollider, TailCollider>((a) => { return a; });
-		var query = from collider in colliders.Select(wk)
+		var query = from collider in colliders
 					where collider != null
 					let diff = position - collider.transform.position
 					let sqrMagnitude = diff.sqrMagnitude
@@ -104,7 +102,7 @@ public partial class TailBone2 : MonoBehaviour {
 
 		transform.localRotation = Quaternion.identity;
 		// Aims the bone's up axis at the final tip position in world space.
-		transform.rotation = Quaternion.FromToRotation(new Vector3(0, 1f, 0), position - original.position);
+		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - original.position);
 	}
 
 	// 回転した静止時の先端オフセット
