@@ -47,18 +47,16 @@ public partial class TailBone : MonoBehaviour {
 
 		var rotation = localRotation;
 
-		// Inside this method original is this transform, not the field set in Start.
-		var original = transform;
 		// Unit-length tip offset: the local up axis turned by the local rotation, not scaled by
 		// length.
-		var length = Matrix4x4.TRS(Vector3.zero, transform.localRotation, Vector3.one).MultiplyPoint3x4(Vector3.up);
-		var position = original.position + length;
+		var offset = Matrix4x4.TRS(Vector3.zero, transform.localRotation, Vector3.one).MultiplyPoint3x4(Vector3.up);
+		var position = transform.position + offset;
 
 		// 力の影響を与える（重力など）
 		position = Vector3.Lerp(position, child.position, drag * 0.5f);
 
 		// 復元力
-		position = Vector3.Lerp(position, original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
+		position = Vector3.Lerp(position, transform.position + transform.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
 
 		// 衝突判定
 		var query = from collider in colliders
@@ -74,7 +72,7 @@ public partial class TailBone : MonoBehaviour {
 		queryResult.ForEach(a => {
 			var direction = a.diff;
 			position = position + direction.normalized * (a.collider.radius - Mathf.Sqrt(a.sqrMagnitude));
-			position = original.position + (position - original.position).normalized * this.length;
+			position = transform.position + (position - transform.position).normalized * this.length;
 		});
 
 		// Grows 0.1 percent per call up to 0.1; starting from 0.05 it reaches the cap after about
@@ -86,7 +84,7 @@ public partial class TailBone : MonoBehaviour {
 
 		transform.localRotation = Quaternion.identity;
 		// Aims the bone's up axis at the final tip position in world space.
-		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - original.position);
+		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - transform.position);
 	}
 
 	// 回転した静止時の先端オフセット

@@ -47,16 +47,14 @@ public partial class TailBone2 : MonoBehaviour {
 
 		var rotation = localRotation;
 
-		// Inside this method original is this transform, not the field set in Start.
-		var original = transform;
 		// The tip starts one rest length along the bone's up axis.
-		var position = original.position + original.rotation * Vector3.up * this.length;
+		var position = transform.position + transform.rotation * Vector3.up * this.length;
 
 		// 力の影響を与える（重力など）
 		position = Vector3.Lerp(position, child.position, drag * 0.5f);
 
 		// 復元力
-		position = Vector3.Lerp(position, original.position + original.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
+		position = Vector3.Lerp(position, transform.position + transform.parent.TransformDirection(Magnitude(rotation, this.length)), stiffness * 0.5f);
 
 		// 衝突判定
 		var query = from collider in colliders
@@ -72,7 +70,7 @@ public partial class TailBone2 : MonoBehaviour {
 		queryResult.ForEach(a => {
 			var direction = a.diff;
 			position = position + direction.normalized * (a.collider.radius - Mathf.Sqrt(a.sqrMagnitude));
-			position = original.position + (position - original.position).normalized * this.length;
+			position = transform.position + (position - transform.position).normalized * this.length;
 		});
 
 		// Grows 0.1 percent per call up to 0.1; starting from 0.05 it reaches the cap after about
@@ -83,7 +81,7 @@ public partial class TailBone2 : MonoBehaviour {
 		}
 
 		// The tip in this bone's local space feeds four one-sided weights.
-		var localPosition = original.InverseTransformPoint(position);
+		var localPosition = transform.InverseTransformPoint(position);
 
 		// Each weight ramps over 0.1 local units and Lerp clamps beyond that; local x 0.05 gives X
 		// 50 and NegtiveX 0, while x -0.05 gives X 0 and NegtiveX -50.
@@ -102,7 +100,7 @@ public partial class TailBone2 : MonoBehaviour {
 
 		transform.localRotation = Quaternion.identity;
 		// Aims the bone's up axis at the final tip position in world space.
-		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - original.position);
+		transform.rotation = Quaternion.FromToRotation(Vector3.up, position - transform.position);
 	}
 
 	// 回転した静止時の先端オフセット
