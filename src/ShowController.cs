@@ -46,7 +46,7 @@ public class ShowController : MonoBehaviour
 		timer += Time.deltaTime;
 		// Sorted by delay each frame; an event's trigger stays true once the running timer passes
 		// its delay.
-		var wk = showEvents.ToList().OrderBy(a => a.delay).ToArray();
+		var wk = showEvents.OrderBy(a => a.delay).ToArray();
 		System.Array.ForEach(wk, element => {
 			element.trigger = element.delay <= timer;
 		});

@@ -23,7 +23,7 @@ public class TailThornsBlendShape : MonoBehaviour {
 		this.isDeceleration = new bool[indices.Length];
 		for (int i = 0; i < indices.Length; ++i) {
 			// Staggers the phases; with four indices t starts at 0, 0.25, 0.5 and 0.75.
-			this.t[i] = (float)i / (float)indices.Length;
+			this.t[i] = (float)i / indices.Length;
 		}
 	}
 
@@ -62,11 +62,10 @@ public class TailThornsBlendShape : MonoBehaviour {
 		// Turns about local x at weight times rotationSpeed degrees per second, so weight 50 and
 		// speed 2 give 100. Reads indices[0], so indices must not be empty.
 		if (rotationTarget != null) {
-			var transform = this.rotationTarget;
-			var euler = transform.localEulerAngles;
+			var euler = this.rotationTarget.localEulerAngles;
 			var weight = this.meshRenderer.GetBlendShapeWeight(indices[0]);
 			euler.x += weight * Time.deltaTime * rotationSpeed;
-			transform.localEulerAngles = euler;
+			this.rotationTarget.localEulerAngles = euler;
 		}
 	}
 }
