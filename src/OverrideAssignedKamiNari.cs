@@ -19,7 +19,7 @@ public struct AssignmentParam {
 /// 特殊演出：神鳴
 /// </summary>
 public class OverrideAssignedKamiNari : OverrideAssignedDancer {
-	// 变更スピード
+	// 変更スピード
 	void ChangeDanceSpeed(GameObject go, float boost, float max) {
 		// Adds boost then caps at max, so a speed already above max is pulled down to it; 3 + 1
 		// with max 2 gives 2.

@@ -40,7 +40,7 @@ public class ShowLog : TapSpecialize {
 		position = log.transform.localPosition;
 	}
 
-	// 登録した自Distributionに対して呼ばれるTrigger
+	// 登録した自分に対して呼ばれるトリガー
 	void Tap() {
 		// Resets fall speed, rotation and position so a repeated Tap does not inherit the previous run.
 		enabled = true;

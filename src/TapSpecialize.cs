@@ -12,7 +12,7 @@ public class TapSpecialize : MonoBehaviour {
 		animator = GetComponent<Animator>();
 	}
 
-	// 登録した自Distributionに対して呼ばれるTrigger
+	// 登録した自分に対して呼ばれるトリガー
 	void Tap() {
 		// The animator is fetched in Start, so Tap must come after Start has run.
 		tapEnabled = true;
